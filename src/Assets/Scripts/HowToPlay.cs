@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class HowToPlay : MonoBehaviour {
+
+	void Start () {
+
+	}
+
+	void Update () {
+		if (Input.GetKey (KeyCode.Escape) || Input.GetKey (KeyCode.Return)) {
+			Application.LoadLevel("menu");
+		}
+	}
+}

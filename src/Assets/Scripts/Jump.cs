@@ -1,0 +1,33 @@
+using UnityEngine;
+
+public class Jump : MonoBehaviour {
+
+	public Player Player;
+
+	public AudioClip Jumpsound;
+
+	public bool JumpSoundPlayed;
+
+	void Start () {
+		Player = this.GetComponent<Player> ();
+		
+		Jumpsound = Resources.Load<AudioClip> ("Audio/Jump");
+	}
+	
+	void Update () {
+		if (!Player.Jump && !JumpSoundPlayed) {
+			AudioSource.PlayClipAtPoint(Jumpsound, transform.position);
+		} 
+		JumpSoundPlayed = true;
+		if (Player.Jump) {
+			JumpSoundPlayed = false;
+		}
+		if (!Player.DoubleJump && !JumpSoundPlayed) {
+			AudioSource.PlayClipAtPoint(Jumpsound, transform.position);
+		} 
+		JumpSoundPlayed = true;
+		if (Player.DoubleJump) {
+			JumpSoundPlayed = false;
+		}
+	}
+}
