@@ -10,7 +10,7 @@ namespace UnityEngine
 {
     public static class Engine
     {
-        public const float Step = 0.02f;
+        internal const float Step = 0.02f;
         public static readonly List<GameObject> objects = new List<GameObject>();
         public static string scene;
         public static bool quit;
