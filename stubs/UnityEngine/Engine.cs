@@ -49,9 +49,9 @@ namespace UnityEngine
         public static void Frame()
         {
             Input.NextFrame();
-            foreach (var script in Scripts()) Run(script, "FixedUpdate");
+            foreach (var script in All<MonoBehaviour>()) Run(script, "FixedUpdate");
             Physics2D.Simulate();
-            foreach (var script in Scripts()) Run(script, "Update");
+            foreach (var script in All<MonoBehaviour>()) Run(script, "Update");
             foreach (var o in destroying.ToList()) Kill(o);
             destroying.Clear();
             if (loading != null) Load(loading);
@@ -76,8 +76,6 @@ namespace UnityEngine
         }
 
         internal static IEnumerable<T> All<T>() where T : Component => objects.SelectMany(o => o.components.OfType<T>()).ToList();
-
-        static IEnumerable<MonoBehaviour> Scripts() => All<MonoBehaviour>();
 
         static void Run(MonoBehaviour script, string method)
         {
