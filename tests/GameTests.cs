@@ -106,13 +106,16 @@ public class GameTests
     public void SpaceJumpsThenJumpsAgainInTheAirButNotAThirdTime()
     {
         var player = Landed();
+        player.gameObject.AddComponent<Jump>();
+        Frames(1);
         Press(KeyCode.Space);
         Assert.Equal(8.84f, player.rigidbody2D.velocity.y);
+        Frames(3);
         Press(KeyCode.Space);
         Assert.Equal(10.8f, player.rigidbody2D.velocity.y);
         Press(KeyCode.Space);
         Assert.True(player.rigidbody2D.velocity.y < 10.8f);
-        Assert.Equal(2, AudioSource.played.Count(s => s == "Jump"));
+        Assert.Equal(4, AudioSource.played.Count(s => s == "Jump"));
     }
 
     [Fact]
@@ -150,17 +153,19 @@ public class GameTests
     {
         var player = Landed();
         var platform = GameObject.FindGameObjectWithTag("PlatformBlack").GetComponentsInChildren<PlatformCollider>()[0].transform;
-        float up = platform.position.y;
+        float up = platform.position.y, depth = platform.position.z;
         Frames(5);
         Assert.Equal(0, player.rigidbody2D.velocity.y);
         Press(KeyCode.F);
         Frames(2);
         Assert.Equal(up - 20, platform.position.y, 0.001);
+        Assert.Equal(depth, platform.position.z);
         Press(KeyCode.F);
         Frames(1);
         Assert.Equal(up - 20, platform.position.y, 0.001);
         Frames(30);
         Assert.Equal(up, platform.position.y, 0.001);
+        Assert.Equal(depth, platform.position.z);
     }
 
     [Fact]
@@ -251,7 +256,7 @@ public class GameTests
             (Screen.width, Screen.height) = (2560, 1080);
             Play("menu");
             var rect = Find<Camera>("Main Camera").rect;
-            Assert.Equal((0.125f, 0.75f), (rect.x, rect.width));
+            Assert.Equal((0.125f, 0.75f, 1f), (rect.x, rect.width, rect.height));
             (Screen.width, Screen.height) = (1280, 1024);
             Play("menu");
             rect = Find<Camera>("Main Camera").rect;

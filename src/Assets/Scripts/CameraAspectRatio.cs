@@ -30,6 +30,7 @@ public class CameraAspectRatio : MonoBehaviour {
 			sizeX = (1 - abc) / 2.0f;
 			sizeY = sizeX;
 			left = sizeX;
+			def = 1;
 		}
 		else
 		{

@@ -7,7 +7,7 @@ public class HowToPlay : MonoBehaviour {
 	}
 
 	void Update () {
-		if (Input.GetKey (KeyCode.Escape) || Input.GetKey (KeyCode.Return)) {
+		if (Input.GetKey (KeyCode.Escape) || Input.GetKeyDown (KeyCode.Return)) {
 			Application.LoadLevel("menu");
 		}
 	}

@@ -7,6 +7,7 @@ public class Jump : MonoBehaviour {
 	public AudioClip Jumpsound;
 
 	public bool JumpSoundPlayed;
+	public bool DoubleJumpSoundPlayed = true;
 
 	void Start () {
 		Player = this.GetComponent<Player> ();
@@ -22,12 +23,12 @@ public class Jump : MonoBehaviour {
 		if (Player.Jump) {
 			JumpSoundPlayed = false;
 		}
-		if (!Player.DoubleJump && !JumpSoundPlayed) {
+		if (!Player.DoubleJump && !DoubleJumpSoundPlayed) {
 			AudioSource.PlayClipAtPoint(Jumpsound, transform.position);
 		} 
-		JumpSoundPlayed = true;
+		DoubleJumpSoundPlayed = true;
 		if (Player.DoubleJump) {
-			JumpSoundPlayed = false;
+			DoubleJumpSoundPlayed = false;
 		}
 	}
 }

@@ -31,7 +31,7 @@ public class PlatformCollider : MonoBehaviour {
 		Transform = gameObject.GetComponent ("Transform") as Transform;
 		Vector3 position = Transform.position;
 		
-		position = new Vector3 (position.x, Transform.position.y - 20, Transform.position.x);
+		position = new Vector3 (position.x, Transform.position.y - 20, Transform.position.z);
 		
 		Transform.position = position;
 	}
@@ -40,7 +40,7 @@ public class PlatformCollider : MonoBehaviour {
 		Transform = gameObject.GetComponent ("Transform") as Transform;
 		Vector3 position = Transform.position;
 		
-		position = new Vector3 (position.x, Transform.position.y + 20, Transform.position.x);
+		position = new Vector3 (position.x, Transform.position.y + 20, Transform.position.z);
 		
 		Transform.position = position;
 	}
