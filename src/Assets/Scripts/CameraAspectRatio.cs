@@ -17,28 +17,28 @@ public class CameraAspectRatio : MonoBehaviour {
 		int height = Screen.height;
 		
 		float adjustedHeight = width * (TargetAspectRatio.y / TargetAspectRatio.x);
-		float abc = 1;
-		float def = 1;
+		float scaleWidth = 1;
+		float scaleHeight = 1;
 		float left = 0, top = 0;
 		float sizeX = 0, sizeY = 0;
 		
-		def = adjustedHeight / height;
-		if (def > 1)
+		scaleHeight = adjustedHeight / height;
+		if (scaleHeight > 1)
 		{
-			float abcdef = height * (TargetAspectRatio.x / TargetAspectRatio.y);
-			abc = abcdef / width;
-			sizeX = (1 - abc) / 2.0f;
+			float adjustedWidth = height * (TargetAspectRatio.x / TargetAspectRatio.y);
+			scaleWidth = adjustedWidth / width;
+			sizeX = (1 - scaleWidth) / 2.0f;
 			sizeY = sizeX;
 			left = sizeX;
-			def = 1;
+			scaleHeight = 1;
 		}
 		else
 		{
-			sizeY = (1 - def) / 2.0f;
+			sizeY = (1 - scaleHeight) / 2.0f;
 			top = sizeY;
 		}
 		
-		Rect setRect = new Rect(left, top, abc, def);
+		Rect setRect = new Rect(left, top, scaleWidth, scaleHeight);
 		
 		Camera.rect = setRect;
 	}
