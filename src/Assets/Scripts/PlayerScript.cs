@@ -38,15 +38,13 @@ public class Player : MonoBehaviour
 			Jump = true;
 		}
 
-		Vector2 absVelocity = rigidbody2D.velocity;
-
-		float absValocity = Mathf.Abs (absVelocity.x);
+		float absVelocity = Mathf.Abs (vel.x);
 
 		float speed = 0;
 		
 		float speedChange = 5 * Controller.GameTimer;
 		
-		if (absValocity < MaxVel.x)
+		if (absVelocity < MaxVel.x)
 		{
 			speed = speedChange;
 		}
@@ -58,9 +56,7 @@ public class Player : MonoBehaviour
 		}
 		MaxVel.x = 5 * Controller.GameTimer;
 
-		Vector2 MovingDeteminer = rigidbody2D.velocity;
-
-		if (MovingDeteminer.x > 1.4f) {
+		if (vel.x > 1.4f) {
 			Moving = true;
 		} else {
 			Moving = false;
