@@ -8,8 +8,6 @@ public class PlatformPos : MonoBehaviour {
 		Transform = gameObject.GetComponent ("Transform") as Transform;
 		Vector3 position = Transform.position;
 		
-		position = new Vector3 (position.x, Transform.position.y, transform.position.z);
-		
 		position.y += 7.6f;
 		
 		Transform.position = position;
